@@ -114,7 +114,7 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float deltaTime = 0.02f;
+		public static float deltaTime;
 	}
 
 	public static class Debug {
