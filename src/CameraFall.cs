@@ -29,7 +29,7 @@ public class CameraFall : MonoBehaviour {
 			transform.position = position;
 		}
 		else {
-			float xMovement = transform.position.x + ((float)0 - transform.position.x) * 0.01f;
+			float xMovement = transform.position.x + (0 - transform.position.x) * 0.01f;
 			Vector3 position = transform.position;
 			position.x = xMovement;
 			transform.position = position;			
