@@ -16,9 +16,8 @@ public class Control : MonoBehaviour {
 		// Constant fall of 0.025 per frame; w nets +0.015 against it, s adds 0.020 more.
 		transform.Translate(0, -0.025f, 0);
 		// Zeroing the raw quaternion z each frame pulls the tilt back to upright.
-		var rot_z = 0;
 		Quaternion rotation = transform.rotation;
-		rotation.z = rot_z;
+		rotation.z = 0;
 		transform.rotation = rotation;
 		
 

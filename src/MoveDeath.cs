@@ -28,14 +28,12 @@ public class MoveDeath : MonoBehaviour {
 		// discarding any other x scale.
 		if (moveRight == 1 && dist < 0.05f){
             moveRight = 0;
-			int scaleDir = 1;
-			transform.localScale = new Vector3(scaleDir, transform.localScale.y, transform.localScale.z);
+			transform.localScale = new Vector3(1, transform.localScale.y, transform.localScale.z);
 		    target = spawnPos + new Vector3((float)leftEnd, 0, 0);
         }
         else if(dist < 0.05f) {
             moveRight = 1;
-			int scaleDir = -1;
-			transform.localScale = new Vector3(scaleDir, transform.localScale.y, transform.localScale.z);
+			transform.localScale = new Vector3(-1, transform.localScale.y, transform.localScale.z);
             target = spawnPos + new Vector3((float)rightEnd, 0, 0);			
         }
     }
