@@ -13,17 +13,15 @@ public class GameTests {
 		Input.SetKeys();
 	}
 
-	static T Spawn<T>(float x, float y) where T : MonoBehaviour, new() {
-		var o = new GameObject(typeof(T).Name);
-		o.transform.position = new Vector3(x, y, 0);
-		return o.AddComponent<T>();
-	}
-
-	static GameObject Player(float x, float y) {
-		var o = new GameObject("Player");
+	static GameObject Place(string name, float x, float y) {
+		var o = new GameObject(name);
 		o.transform.position = new Vector3(x, y, 0);
 		return o;
 	}
+
+	static T Spawn<T>(float x, float y) where T : MonoBehaviour, new() => Place(typeof(T).Name, x, y).AddComponent<T>();
+
+	static GameObject Player(float x, float y) => Place("Player", x, y);
 
 	// Runs frames as the engine does: the keys held, then the script's Update.
 	static void Run(int frames, string keys, Action update) {
